@@ -1,10 +1,27 @@
+using System.Diagnostics;
 using UnityEngine;
 using Xunit;
 
 // The scripts share static state, so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class GameTests
+// The scores server's stand-in on a free port, reached as the game's proxy.
+public class ScoresServer : IDisposable
+{
+    Process server = Process.Start(new ProcessStartInfo("python3", "scores.py 0") { RedirectStandardOutput = true, WorkingDirectory = AppContext.BaseDirectory });
+
+    public ScoresServer()
+    {
+        Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + server.StandardOutput.ReadLine());
+    }
+
+    public void Dispose()
+    {
+        server.Kill();
+    }
+}
+
+public class GameTests : IClassFixture<ScoresServer>
 {
     public GameTests()
     {
@@ -51,5 +68,62 @@ public class GameTests
     public void QuitEndsTheHost()
     {
         Assert.False(Host.Do("tap 7"));
+    }
+
+    [Fact]
+    public void SessionGetsAnIdAndTheQuestion()
+    {
+        Do("wait 1");
+        Assert.NotEqual(string.Empty, Main.si);
+        Assert.Equal(6, GameState.q.Length);
+        Assert.Contains(GameState.q[5], new[] { "1", "2", "3", "4" });
+    }
+
+    [Fact]
+    public void WaitingScreenIgnoresATapBeforeTheNameOrTheSession()
+    {
+        Do("tap 6");
+        Main.si = string.Empty;
+        Do("return", "tap 6");
+        Assert.Equal(1, GameState.p);
+        Assert.NotNull(GameObject.Find("1"));
+        Assert.Null(GameObject.Find("10"));
+    }
+
+    [Fact]
+    public void WaitingScreenCountsDownAndSlidesThePanelIn()
+    {
+        Do("type Anna", "return", "tap 6", "wait 3");
+        Assert.Equal(2, GameState.p);
+        Assert.Null(GameObject.Find("1"));
+        Assert.Null(GameObject.Find("5"));
+        Assert.Equal("Játék\nfolyamatban", Text("9"));
+        Assert.Equal("117", Text("10"));
+        Assert.Equal(0, GameObject.Find("12").transform.position.x);
+    }
+
+    [Fact]
+    public void RoundShowsTheQuestionAndThePointsFallToZero()
+    {
+        Do("type Anna", "return", "tap 6", "wait 3", "tap 12");
+        Assert.Equal(3, GameState.p);
+        for (int i = 0; i < 5; i++) { Assert.Equal(GameState.q[i], Text((12 + i).ToString())); }
+        Assert.Equal("150", Text("10"));
+        Do("wait 5");
+        Assert.Equal("145", Text("10"));
+        Do("wait 150");
+        Assert.Equal("0", Text("10"));
+    }
+
+    [Fact]
+    public void CountdownSlidesThePanelOutAt60AndStartsTheRoundAt0()
+    {
+        GameState.t = 61;
+        Do("type Anna", "return", "tap 6", "wait 2");
+        Assert.Equal(-5.62f, GameObject.Find("12").transform.position.x);
+        Do("wait 60");
+        Assert.Equal(3, GameState.p);
+        Assert.Equal(120, GameState.t);
+        Assert.Equal(GameState.q[0], Text("12"));
     }
 }
