@@ -27,6 +27,7 @@ public static class Host
             Make("SlotPrefab", false, typeof(SelectionButton), typeof(AudioSource)),
             Make("ScoreTextPrefab", false, typeof(TextMesh)),
             Make("TextPrefab", false, typeof(TextMesh)),
+            Make("HofPrefab", false, typeof(ScoreSubmitButton)),
         };
         foreach (string plain in new[] { "SlidePrefab", "SidePrefab", "BonusPrefab", "FramePrefab", "CrownPrefab", "RowPrefab", "RightPrefab" })
         {

@@ -3,12 +3,13 @@ using UnityEngine;
 
 /// <summary>
 /// The game's own logic, on "Main Camera": the session with the scores server, the player's name,
-/// the end of the name entry, and the round's question with its falling points.
+/// the end of the name entry, the round's question with its falling points, and the answer.
 /// </summary>
 public class Main : MonoBehaviour {
 
     public static string si = string.Empty;
     public static string pnt = string.Empty;
+    public GameObject HofPrefab;
     TextMesh scoreText;
     int points;
 
@@ -63,7 +64,20 @@ public class Main : MonoBehaviour {
         }
     }
 
+    // Slot "5" is answer 1 ... "8" is answer 4: the right one scores the points left, a wrong one 0.
+    // The score goes to the scores server, and the leaderboard button "3" comes up.
     public void ta(string name)
     {
+        GameState.p = 4;
+        bool isRight = (int.Parse(name) - 4).ToString() == GameState.q[5];
+        if (!isRight) { points = 0; }
+        scoreText.text = points.ToString();
+        GameObject.Find("11").guiText.text = isRight ? "Helyes!" : "Rossz válasz";
+        WWWForm form = new WWWForm();
+        form.AddField("ssid", si);
+        form.AddField("pt", points.ToString());
+        new WWW("http://scores.example/pt.py", form);
+        GameObject item = Instantiate(HofPrefab, new Vector3(0, -4.3f, -0.5f), new Quaternion(0, 0, 0, 0)) as GameObject;
+        item.name = "3";
     }
 }

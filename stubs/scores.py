@@ -28,8 +28,18 @@ class Scores(BaseHTTPRequestHandler):
 
     def answer(self, form):
         page = urlsplit(self.path).path
+        field = {name: values[0] for name, values in form.items()}
         if page == "/q.py":
             lines = QUESTION
+        elif page == "/pt.py":
+            sessions[field["ssid"]]["pt"] = int(field["pt"])
+            lines = []
+        elif page == "/hof.py":
+            me = sessions[field["ssid"]]
+            me["pn"] = field["pn"]
+            board = sorted((s for s in sessions.values() if "pn" in s and "pt" in s), key=lambda s: -s["pt"])
+            lines = ["%d|%d|%s" % (board.index(me) + 1, me["pt"], board[0]["pn"])]
+            lines += ["%s|%d" % (s["pn"], s["pt"]) for s in board[:19]]
         else:
             sid = str(len(sessions) + 1)
             sessions[sid] = {}

@@ -126,4 +126,45 @@ public class GameTests : IClassFixture<ScoresServer>
         Assert.Equal(120, GameState.t);
         Assert.Equal(GameState.q[0], Text("12"));
     }
+
+    // Plays to the round, waits 2 s and taps the right slot or a wrong one.
+    static void Answer(string name, bool isRight)
+    {
+        Do("type " + name, "return", "tap 6", "wait 3", "tap 12", "wait 2");
+        int right = int.Parse(GameState.q[5]);
+        Do("tap " + (isRight ? right + 4 : right % 4 + 5));
+    }
+
+    [Fact]
+    public void RightAnswerScoresThePointsLeftAndTakesNoOtherTap()
+    {
+        Answer("Anna", true);
+        Assert.Equal(4, GameState.p);
+        Assert.Equal("148", Text("10"));
+        Assert.Equal("Helyes!", Text("11"));
+        Assert.NotNull(GameObject.Find("3").GetComponent<ScoreSubmitButton>());
+        Do("tap " + (int.Parse(GameState.q[5]) % 4 + 5), "wait 2");
+        Assert.Equal("148", Text("10"));
+        Assert.Equal("Helyes!", Text("11"));
+    }
+
+    [Fact]
+    public void WrongAnswerScoresZero()
+    {
+        Answer("Bela", false);
+        Assert.Equal("0", Text("10"));
+        Assert.Equal("Rossz válasz", Text("11"));
+    }
+
+    [Fact]
+    public void LeaderboardRanksThePlayersOnceWithTheOwnRowAndTheLeader()
+    {
+        Answer("Anna", true);
+        Do("tap 3", "wait 2");
+        NewPlayer();
+        Answer("Bela", false);
+        Do("tap 3", "wait 2", "tap 3", "wait 2");
+        string[] shown = GameObject.scene.Where(g => g.tag == "e").Select(Host.Text).Where(t => t != null).ToArray();
+        Assert.Equal(new[] { "Ranglista", "1", "Anna", "148", "2", "Bela", "0", "2", "Bela", "0", "Anna" }, shown);
+    }
 }
