@@ -54,6 +54,8 @@ public class ScoreSubmitButton :MonoBehaviour {
     {
         yield return w;
         Debug.Log(w.text);
+        // A failed request brings no ranking to show.
+        if (w.error != null) { yield break; }
         // Line 0 of the reply is the player's own entry and the lines after it are ranking rows,
         // each split on '|'.
         GameState.f = w.text.Split(GameState.s);

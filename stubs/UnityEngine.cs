@@ -204,6 +204,7 @@ namespace UnityEngine
     {
         static HttpClient client = new HttpClient();
         public string text = string.Empty;
+        public string error;
 
         public WWW(string url, WWWForm form = null)
         {
@@ -211,8 +212,9 @@ namespace UnityEngine
             {
                 HttpResponseMessage reply = (form == null ? client.GetAsync(url) : client.PostAsync(url, new FormUrlEncodedContent(form.fields))).Result;
                 text = reply.Content.ReadAsStringAsync().Result;
+                if (!reply.IsSuccessStatusCode) { error = reply.ReasonPhrase; }
             }
-            catch (Exception e) { Debug.Log(url + ": " + e.GetBaseException().Message); }
+            catch (Exception e) { error = e.GetBaseException().Message; Debug.Log(url + ": " + error); }
         }
     }
 

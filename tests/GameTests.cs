@@ -166,5 +166,11 @@ public class GameTests : IClassFixture<ScoresServer>
         Do("tap 3", "wait 2", "tap 3", "wait 2");
         string[] shown = GameObject.scene.Where(g => g.tag == "e").Select(Host.Text).Where(t => t != null).ToArray();
         Assert.Equal(new[] { "Ranglista", "1", "Anna", "148", "2", "Bela", "0", "2", "Bela", "0", "Anna" }, shown);
+        // A request that fails, here for a session the server does not know, shows no ranking.
+        NewPlayer();
+        Answer("Cili", true);
+        Main.si = "0";
+        Do("tap 3", "wait 2");
+        Assert.DoesNotContain(GameObject.scene, g => g.tag == "e");
     }
 }
