@@ -42,9 +42,9 @@ public class ScoreSubmitButton :MonoBehaviour {
            
             StartCoroutine(ShowRanking(request));
             // Slides objects "1" to "8" off to the left while the request is pending.
-            for (int _i = 1; _i < 9; _i++)
+            for (int index = 1; index < 9; index++)
             {
-                iTween.MoveTo(GameObject.Find(_i.ToString()), iTween.Hash("x", -5.62, "time", 0.5));
+                iTween.MoveTo(GameObject.Find(index.ToString()), iTween.Hash("x", -5.62, "time", 0.5));
             }
         }
     }
@@ -67,7 +67,7 @@ public class ScoreSubmitButton :MonoBehaviour {
 		current.tag="e";
         current.guiText.fontSize = (int)(36.0f/GameState.r);
         current.guiText.text="Ranglista";
-		current.guiText.color=new Color(1,1,1,1);
+		current.guiText.color=white;
         iTween.MoveTo(current, iTween.Hash("y", 0.97f, "time", 1,"easeType",iTween.EaseType.easeOutExpo));
         current = Instantiate(FramePrefab, new Vector3(0, -5.3f, -1),rotation)as GameObject;
         iTween.MoveTo(current, iTween.Hash("y", -4.3,"time", 1,"easeType",iTween.EaseType.easeOutBounce));
