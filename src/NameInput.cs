@@ -49,13 +49,11 @@ public class NameInput : MonoBehaviour {
 		}
 		else
 		{
-			char typed;
 			// Fallback for desktop keyboards: a backspace removes one character and does nothing
 			// on an empty name; any other character is appended.
-			foreach (char input in Input.inputString)
+			foreach (char typed in Input.inputString)
 			{
-				typed=input;
-				if ("\b"==typed.ToString())
+				if (typed=='\b')
 				{
 	                if (Main.pnt.Length!=0)
 					{
