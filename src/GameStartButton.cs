@@ -9,14 +9,14 @@ public class GameStartButton : MonoBehaviour {
     public GameObject LabelPrefab;
     GameObject countdownLabel;
     public GameObject ResultPrefab;
-    public static bool isGameActive;
+    public static bool isWaiting;
     bool isClicked;
 	int secondsLeft;
 
     void Awake()
     {
         isClicked = false;
-        isGameActive = true;
+        isWaiting = true;
     }
 
     void OnMouseDown()
@@ -46,7 +46,7 @@ public class GameStartButton : MonoBehaviour {
 			item.guiText.color=new Color(1,1,1,1);
 			iTween.MoveTo(item,iTween.Hash("x",0.5f,"time",1,"easeType",iTween.EaseType.easeOutBack));
             item = Instantiate(ResultPrefab, new Vector3(-5.62f, -3.84f, -0.5f), rotation) as GameObject;
-           	// The result panel "12" starts off-screen and slides in only while more than 60
+           	// The round button "12" starts off-screen and slides in only while more than 60
            	// seconds remain.
            	item.name="12";
             
@@ -93,9 +93,9 @@ public class GameStartButton : MonoBehaviour {
     {
        
         yield return new WaitForSeconds(1);
-        // Stops early when RoundStartButton clears isGameActive; the round then starts only from
+        // Stops early when RoundStartButton clears isWaiting; the round then starts only from
         // that button.
-        while (secondsLeft > 0 && isGameActive)
+        while (secondsLeft > 0 && isWaiting)
         {
             secondsLeft--;
 			countdownLabel.guiText.text=secondsLeft.ToString();

@@ -32,7 +32,7 @@ public class RoundStartButton : MonoBehaviour
 			GameState.p=3;
 			isStarted=true;
 			// Clearing this flag makes the GameStartButton countdown loop stop at its next tick.
-			GameStartButton.isGameActive=false;
+			GameStartButton.isWaiting=false;
 			// Runs before the new objects are spawned and named, so objects "9" to "12" created
 			// below are not caught by the find-and-fade.
 			FadeOutPrevious();
