@@ -212,7 +212,7 @@ namespace UnityEngine
             {
                 HttpResponseMessage reply = (form == null ? client.GetAsync(url) : client.PostAsync(url, new FormUrlEncodedContent(form.fields))).Result;
                 text = reply.Content.ReadAsStringAsync().Result;
-                if (!reply.IsSuccessStatusCode) { error = reply.ReasonPhrase; }
+                if (!reply.IsSuccessStatusCode) { error = (int)reply.StatusCode + " " + reply.ReasonPhrase; }
             }
             catch (Exception e) { error = e.GetBaseException().Message; Debug.Log(url + ": " + error); }
         }
